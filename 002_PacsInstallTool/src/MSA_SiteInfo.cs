@@ -9,7 +9,7 @@ using MRG.Controls.UI;
 using HtmlAgilityPack;
 
 using PacsInstallTool.Models;
-using PacsInstallTool.ConTroller;
+using PacsInstallTool.Controller;
 using Microsoft.Web.Administration;
 
 using Newtonsoft.Json;

@@ -58,7 +58,7 @@ namespace PacsInstallTool
                 reader.Close();
             }
 
-            HtmlDocument htmlDocument = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
             htmlDocument.LoadHtml(x);
 
 

@@ -122,7 +122,7 @@ namespace PacsInstallTool
                     }
 
                     // tạo tài khoản ban đầu
-                    if (_helper.MSAType == HelperModels.MSAServerType.Login) // create user login
+                    if (_helper.MSAType == HelperModels.MSAServerType.MSAReal) // create user login
                     {
                         sProgressLog += "Create user login..\r\n";
                         string sqlInit = File.ReadAllText(codePath + "Scripts4Tool\\Script_Create_Initial_GroupUser.sql");
@@ -136,7 +136,7 @@ namespace PacsInstallTool
                             return false;
                         }
                     }
-                    else if (_helper.MSAType == HelperModels.MSAServerType.LoginTest) // create user logintest
+                    else if (_helper.MSAType == HelperModels.MSAServerType.MSATest) // create user logintest
                     {
                         sProgressLog += "Create user logintest..\r\n";
                         string sqlInit = File.ReadAllText(codePath + "Scripts4Tool\\LoginTest_Script_Create_Initial_GroupUser.sql");
@@ -428,9 +428,9 @@ namespace PacsInstallTool
                         }
                         else if (key == "LoginLocal")
                         {
-                            // Only the Login server type counts as a local login; any other type
+                            // Only the MSAReal server type counts as a local login; any other type
                             // writes "false".
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 setNodes[i].Attributes["value"].Value = "true";
                             }
@@ -441,9 +441,9 @@ namespace PacsInstallTool
                         }
                         else if (key == "PRMCloudUrl" || key == "PRMLocalUrl")
                         {
-                            // The Login type gets the production hosts; any other type gets the
+                            // The MSAReal type gets the production hosts; any other type gets the
                             // test hosts. HubUrl below follows the same rule.
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 setNodes[i].Attributes["value"].Value = "http://records.example";
                             }
@@ -496,7 +496,7 @@ namespace PacsInstallTool
                         }
                         else if (key == "HubUrl")
                         {
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 setNodes[i].Attributes["value"].Value = "http://hub.example";
                             }
@@ -778,23 +778,23 @@ namespace PacsInstallTool
                         string key = endpointNodes[i].Attributes["name"].Value;
                         if (key == "NotificationServiceSoap")
                         {
-                            // These endpoints are changed only for the Login server type;
+                            // These endpoints are changed only for the MSAReal server type;
                             // otherwise the template address stays.
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 endpointNodes[i].Attributes["address"].Value = "http://hub.example/WS/NotificationService.asmx";
                             }
                         }
                         else if (key == "LocalTeleServiceSoap")
                         {
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 endpointNodes[i].Attributes["address"].Value = "http://tele.example/ws/localTeleService.asmx";
                             }
                         }
                         else if (key == "AuthLocalServiceSoap")
                         {
-                            if (_helper.MSAType == HelperModels.MSAServerType.Login)
+                            if (_helper.MSAType == HelperModels.MSAServerType.MSAReal)
                             {
                                 endpointNodes[i].Attributes["address"].Value = "http://telebg.example/WS/AuthLocalService.asmx";
                             }
@@ -931,7 +931,7 @@ namespace PacsInstallTool
             _wsSM.Url = "http://" + HelperModels.GetInstance().MSAUrl + "/WS/AccountService.asmx";
 
             // default user
-            if (HelperModels.GetInstance().MSAType == HelperModels.MSAServerType.Login)
+            if (HelperModels.GetInstance().MSAType == HelperModels.MSAServerType.MSAReal)
             {
                 // The list is always replaced from MSAType, so any value set on the helper earlier
                 // is overwritten.
