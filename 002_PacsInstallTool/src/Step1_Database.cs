@@ -119,7 +119,7 @@ namespace PacsInstallTool
                 helper.DbNamePacsdb = txtDbNamePacsdb.Text.Trim();
             }
 
-            Step4_RIS_setting formNext = new Step4_RIS_setting();
+            Step2_MSAInfo formNext = new Step2_MSAInfo();
             this.Hide();
             formNext.Location = this.Location;
             formNext.StartPosition = FormStartPosition.Manual;

@@ -85,7 +85,7 @@ namespace PacsInstallTool
 
         private void btnBackStep_Click(object sender, EventArgs e)
         {
-            Step1_Database formPrevious = new Step1_Database();
+            Step2_MSAInfo formPrevious = new Step2_MSAInfo();
             this.Hide();
             formPrevious.Location = this.Location;
             formPrevious.StartPosition = FormStartPosition.Manual;
