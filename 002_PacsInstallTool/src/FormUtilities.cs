@@ -40,10 +40,20 @@ namespace PacsInstallTool
         {
             switch (module)
             {
+                case "PACS":
+                    return new PACS_SiteInfo();
                 case "RISAPI":
                     return new RISAPI_SiteInfo();
                 case "MSA":
                     return new MSA_SiteInfo();
+                case "AutoDiscardReport":
+                    return new AutoDiscardReport_ServiceInfo();
+                case "MDWorklist":
+                    return new MDWorklist_ServiceInfo();
+                case "MDStorage":
+                    return new MDStorage_ServiceInfo();
+                case "CacheManager":
+                    return new CacheManager_ServiceInfo();
                 default:
                     return new StepN_OtherSetting();
             }

@@ -1,0 +1,221 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using log4net;
+using PacsInstallTool.Models;
+
+namespace PacsInstallTool
+{
+    /// <summary>
+    /// Wizard page for the MDStorage Windows service: its service name, DICOM AE title and port.
+    /// Its MongoDB settings are PACS.Web's.
+    /// </summary>
+    public class MDStorage_ServiceInfo : Form
+    {
+        private static string LOGTAG = "MDStorage_ServiceInfo";
+
+        private IContainer components = null;
+        private WebBrowser htmlLblSteps;
+        private Label lblTittle;
+        private Label label1;
+        private TextBox txtServiceName;
+        private Label label2;
+        private TextBox txtMyAETitle;
+        private Label label3;
+        private TextBox txtMyPort;
+        private Button btnBackStep;
+        private Button btnNextStep;
+
+        public MDStorage_ServiceInfo()
+        {
+            InitializeComponent();
+            LogManager.GetLogger(LOGTAG).Info("MDStorage Service");
+            htmlLblSteps.DocumentText = HelperModels.GetInstance().GetCurrentStepInfo("MDStorage Service");
+
+            HelperModels helperModels = HelperModels.GetInstance();
+            if (helperModels.MDStorage_ServiceName != null)
+                txtServiceName.Text = helperModels.MDStorage_ServiceName;
+            if (helperModels.MDStorage_MyAETitle != null)
+                txtMyAETitle.Text = helperModels.MDStorage_MyAETitle;
+            if (helperModels.MDStorage_MyPort != 0)
+                txtMyPort.Text = helperModels.MDStorage_MyPort.ToString();
+        }
+
+        private void btnNextStep_Click(object sender, EventArgs e)
+        {
+            if (txtServiceName.Text.Trim().Equals(""))
+            {
+                MessageBox.Show("Hãy nhập tên service!");
+                txtServiceName.Focus();
+                return;
+            }
+            if (txtMyAETitle.Text.Trim().Equals(""))
+            {
+                MessageBox.Show("Hãy nhập AE title!");
+                txtMyAETitle.Focus();
+                return;
+            }
+            if (txtMyPort.Text.Trim().Equals(""))
+            {
+                MessageBox.Show("Hãy nhập port!");
+                txtMyPort.Focus();
+                return;
+            }
+
+            HelperModels helperModels = HelperModels.GetInstance();
+            helperModels.MDStorage_ServiceName = txtServiceName.Text.Trim();
+            helperModels.MDStorage_MyAETitle = txtMyAETitle.Text.Trim();
+            helperModels.MDStorage_MyPort = Int32.Parse(txtMyPort.Text.Trim());
+
+            FormUtilities.OpenNextModule("MDStorage", "service", this);
+        }
+
+        private void btnBackStep_Click(object sender, EventArgs e)
+        {
+            FormUtilities.OpenPreviousModule("MDStorage", "service", this);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(MDStorage_ServiceInfo));
+            this.htmlLblSteps = new WebBrowser();
+            this.lblTittle = new Label();
+            this.label1 = new Label();
+            this.txtServiceName = new TextBox();
+            this.label2 = new Label();
+            this.txtMyAETitle = new TextBox();
+            this.label3 = new Label();
+            this.txtMyPort = new TextBox();
+            this.btnBackStep = new Button();
+            this.btnNextStep = new Button();
+            this.SuspendLayout();
+            // 
+            // htmlLblSteps
+            // 
+            this.htmlLblSteps.AllowNavigation = false;
+            this.htmlLblSteps.AllowWebBrowserDrop = false;
+            this.htmlLblSteps.Location = new Point(12, 12);
+            this.htmlLblSteps.MinimumSize = new Size(20, 20);
+            this.htmlLblSteps.Name = "htmlLblSteps";
+            this.htmlLblSteps.ScrollBarsEnabled = false;
+            this.htmlLblSteps.Size = new Size(271, 456);
+            this.htmlLblSteps.TabIndex = 52;
+            // 
+            // lblTittle
+            // 
+            this.lblTittle.AutoSize = true;
+            this.lblTittle.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.lblTittle.Location = new Point(295, 18);
+            this.lblTittle.Name = "lblTittle";
+            this.lblTittle.Size = new Size(250, 20);
+            this.lblTittle.TabIndex = 18;
+            this.lblTittle.Text = "MDStorage: thông tin service";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new Point(299, 55);
+            this.label1.Name = "label1";
+            this.label1.Size = new Size(71, 13);
+            this.label1.TabIndex = 19;
+            this.label1.Text = "Tên service";
+            // 
+            // txtServiceName
+            // 
+            this.txtServiceName.Location = new Point(460, 52);
+            this.txtServiceName.Name = "txtServiceName";
+            this.txtServiceName.Size = new Size(200, 20);
+            this.txtServiceName.TabIndex = 0;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new Point(299, 81);
+            this.label2.Name = "label2";
+            this.label2.Size = new Size(53, 13);
+            this.label2.TabIndex = 20;
+            this.label2.Text = "AE title";
+            // 
+            // txtMyAETitle
+            // 
+            this.txtMyAETitle.Location = new Point(460, 78);
+            this.txtMyAETitle.Name = "txtMyAETitle";
+            this.txtMyAETitle.Size = new Size(200, 20);
+            this.txtMyAETitle.TabIndex = 1;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new Point(299, 107);
+            this.label3.Name = "label3";
+            this.label3.Size = new Size(29, 13);
+            this.label3.TabIndex = 21;
+            this.label3.Text = "Port";
+            // 
+            // txtMyPort
+            // 
+            this.txtMyPort.Location = new Point(460, 104);
+            this.txtMyPort.Name = "txtMyPort";
+            this.txtMyPort.Size = new Size(60, 20);
+            this.txtMyPort.TabIndex = 2;
+            // 
+            // btnBackStep
+            // 
+            this.btnBackStep.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.btnBackStep.Image = ((Image)(resources.GetObject("btnBackStep.Image")));
+            this.btnBackStep.ImageAlign = ContentAlignment.MiddleLeft;
+            this.btnBackStep.Location = new Point(636, 441);
+            this.btnBackStep.Name = "btnBackStep";
+            this.btnBackStep.Size = new Size(86, 27);
+            this.btnBackStep.TabIndex = 7;
+            this.btnBackStep.Text = "Back Step";
+            this.btnBackStep.TextAlign = ContentAlignment.MiddleRight;
+            this.btnBackStep.UseVisualStyleBackColor = true;
+            this.btnBackStep.Click += new EventHandler(this.btnBackStep_Click);
+            // 
+            // btnNextStep
+            // 
+            this.btnNextStep.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.btnNextStep.Image = ((Image)(resources.GetObject("btnNextStep.Image")));
+            this.btnNextStep.ImageAlign = ContentAlignment.MiddleRight;
+            this.btnNextStep.Location = new Point(728, 441);
+            this.btnNextStep.Name = "btnNextStep";
+            this.btnNextStep.Size = new Size(86, 27);
+            this.btnNextStep.TabIndex = 8;
+            this.btnNextStep.Text = "Next Step";
+            this.btnNextStep.TextAlign = ContentAlignment.MiddleLeft;
+            this.btnNextStep.UseVisualStyleBackColor = true;
+            this.btnNextStep.Click += new EventHandler(this.btnNextStep_Click);
+            // 
+            // MDStorage_ServiceInfo
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(830, 483);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtMyPort);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtMyAETitle);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtServiceName);
+            this.Controls.Add(this.btnBackStep);
+            this.Controls.Add(this.btnNextStep);
+            this.Controls.Add(this.htmlLblSteps);
+            this.Controls.Add(this.lblTittle);
+            this.Name = "MDStorage_ServiceInfo";
+            this.Text = "PACS Install Tool - MDStorage Service";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
