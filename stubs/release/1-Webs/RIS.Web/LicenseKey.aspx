@@ -1,0 +1,7 @@
+<!DOCTYPE html>
+<html>
+<head><title>License key</title></head>
+<body>
+  <span id="lblKey">SAMPLE-LICENSE-KEY-0001</span>
+</body>
+</html>
