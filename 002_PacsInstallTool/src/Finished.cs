@@ -21,9 +21,10 @@ namespace PacsInstallTool
       
         private void btnFinished_Click(object sender, EventArgs e)
         {
-            // Application.Exit stops the message loop, so every open wizard form closes, not only
-            // this one.
-            Application.Exit();
+            // Each page waits in ShowDialog for the page it opened and then closes itself, so closing
+            // this last page closes every wizard page below it and ends the program. (Under Mono,
+            // Application.Exit ends only the innermost of those loops.)
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using PacsInstallTool.Models;
@@ -330,9 +331,25 @@ namespace PacsInstallTool.Tests
 
             Assert.IsInstanceOf<Post_RisPostInstall>(Wizard.Click(new Post_Testing(), "btnBackStep").Pages.Single());
             Assert.IsInstanceOf<Finished>(NextPage(new Post_Testing()));
+        }
 
-            Finished finished = new Finished();
-            Wizard.Run(() => finished.ShowDialog(), page => { Wizard.Click(page, "btnFinished"); return true; });
+        [Test]
+        public void FinishedEndsThePagesBelowIt()
+        {
+            // Post_Testing opened modally, as every page is, opens Finished; its button must give
+            // control back to Post_Testing, which closes. A page left waiting holds its own thread.
+            Thread wizard = new Thread(() => Wizard.Run(() => new Post_Testing().ShowDialog(), page =>
+            {
+                Wizard.Click(page, "btnNextStep", finished => { Wizard.Click(finished, "btnFinished"); return !finished.Visible; });
+                return true;
+            }));
+            wizard.SetApartmentState(ApartmentState.STA);
+            wizard.IsBackground = true;
+            wizard.Start();
+            bool closed = wizard.Join(10000);
+            if (!closed)
+                wizard.Abort();
+            Assert.IsTrue(closed, "the page below Finished did not close");
             Assert.AreEqual(0, Application.OpenForms.Count);
         }
     }

@@ -177,8 +177,7 @@ namespace PacsInstallTool.Tests
                 XDocument.Load(Path.Combine(folder, "applicationHost.xml")).Descendants("site")
                     .Select(s => s.Attribute("name").Value + " " + s.Element("binding").Attribute("protocol").Value + " " + s.Element("binding").Attribute("bindingInformation").Value));
 
-            // sc.exe is looked up on PATH; the stand-in lies beside these tests.
-            Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + ":" + Environment.GetEnvironmentVariable("PATH"));
+            // Mono starts sc.exe from the current folder: the stand-in lies beside these tests.
             foreach (string step in new[] { "CreateAutoDiscardService", "CreateMDWorklistService", "CreateMDStorageService", "CreateCacheManagerService" })
                 Assert.IsTrue((bool)Wizard.Call(page, step), step);
 
