@@ -336,8 +336,9 @@ namespace PacsInstallTool.Tests
         [Test]
         public void FinishedEndsThePagesBelowIt()
         {
-            // Post_Testing opened modally, as every page is, opens Finished; its button must give
-            // control back to Post_Testing, which closes. A page left waiting holds its own thread.
+            // Post_Testing, opened modally as every page is, opens Finished; Finished's button must
+            // give control back to Post_Testing, which closes. The pages run on a thread of their
+            // own, so one left waiting fails this test instead of holding the run.
             Thread wizard = new Thread(() => Wizard.Run(() => new Post_Testing().ShowDialog(), page =>
             {
                 Wizard.Click(page, "btnNextStep", finished => { Wizard.Click(finished, "btnFinished"); return !finished.Visible; });
