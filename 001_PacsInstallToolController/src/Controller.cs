@@ -11,7 +11,7 @@ namespace PacsInstallTool.Controller
     {
         public RSACryptor GenerateRSACryptor()
         {
-            var rsa = new RSACryptoServiceProvider(512);
+            var rsa = new RSACryptoServiceProvider(2048);
 
             // Passing true includes the private parameters in the XML, so this string must never
             // leave the installation.

@@ -15,7 +15,7 @@ namespace PacsInstallTool.Tests
 
             RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
             rsa.FromXmlString(keys.PrivateKeyXMLEncoded);
-            Assert.AreEqual(512, rsa.KeySize);
+            Assert.AreEqual(2048, rsa.KeySize);
             Assert.AreEqual(rsa.ToXmlString(false), keys.PublicKeyXML);
             Assert.AreEqual(keys.PublicKeyXML, keys.PublicKeyXMLEncoded);
 
