@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
+using System.Security;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
@@ -363,11 +364,10 @@ namespace PacsInstallTool
                         {
                             if (_helper.ToolPdfAppPath != null)
                             {
-                                // The doubled value is stored back on the shared helper, so each
-                                // further call doubles the backslashes again. For example,
-                                // "C:\Tools\pdf.exe" becomes "C:\\Tools\\pdf.exe".
-                                _helper.ToolPdfAppPath = _helper.ToolPdfAppPath.Replace("\\", "\\\\");
-                                setNodes[i].Attributes["value"].Value = _helper.ToolPdfAppPath;
+                                // Only the written value is doubled; the shared helper keeps the
+                                // path as entered. For example, "C:\Tools\pdf.exe" becomes
+                                // "C:\\Tools\\pdf.exe".
+                                setNodes[i].Attributes["value"].Value = _helper.ToolPdfAppPath.Replace("\\", "\\\\");
                             }
                         }
                         else if (key == "WANDomain")
@@ -475,7 +475,7 @@ namespace PacsInstallTool
                         }
                         else if (key == "PublicKeyPEM")
                         {
-                            if (_helper.PrivateKeyEndcoded != null)
+                            if (_helper.PublicKeyPEMEndcoded != null)
                             {
                                 setNodes[i].Attributes["value"].Value = _helper.PublicKeyPEMEndcoded;
                             }
@@ -840,8 +840,8 @@ namespace PacsInstallTool
         {
             var doc = new XmlDocument();
             // The value is wrapped in a root element so that entities such as &quot; are parsed,
-            // and InnerText returns the decoded text. A value holding a bare '&' or '<', for
-            // instance in a password, makes LoadXml throw, and the caller's catch returns false.
+            // and InnerText returns the decoded text. A bare '&' or '<' would make LoadXml throw,
+            // so the connection string builders below escape the password they put in.
             doc.LoadXml("<root>"+value+"</root>");
             return doc.InnerText;
         }
@@ -851,12 +851,13 @@ namespace PacsInstallTool
             // The placeholders are replaced one after another with literal Replace calls. A value
             // inserted earlier is searched again by the later calls, so a host name containing
             // "pacsdbname", "pacsdbid" or "pacsdbpwd" would be rewritten too. The &quot; entities
-            // stay encoded here, and callers pass the result through XmlDecode.
+            // stay encoded here, and callers pass the result through XmlDecode, so the password
+            // goes in escaped and comes out as typed.
             string value = @"metadata=res://*/PACSEntity.csdl|res://*/PACSEntity.ssdl|res://*/PACSEntity.msl;provider=System.Data.SqlClient;provider connection string=&quot;data source=database;initial catalog=pacsdbname;persist security info=True;user id=pacsdbid;password=pacsdbpwd;multipleactiveresultsets=True;application name=EntityFramework&quot;";
             value = value.Replace("database", dbHost);
             value = value.Replace("pacsdbname", dbName);
             value = value.Replace("pacsdbid", dbUser);
-            value = value.Replace("pacsdbpwd", dbPassword);
+            value = value.Replace("pacsdbpwd", SecurityElement.Escape(dbPassword));
 
             return value;
         }
@@ -867,7 +868,7 @@ namespace PacsInstallTool
             value = value.Replace("database", dbHost);
             value = value.Replace("pacsdbname", dbName);
             value = value.Replace("pacsdbid", dbUser);
-            value = value.Replace("pacsdbpwd", dbPassword);
+            value = value.Replace("pacsdbpwd", SecurityElement.Escape(dbPassword));
 
             return value;
         }
@@ -878,7 +879,7 @@ namespace PacsInstallTool
             value = value.Replace("database", dbHost);
             value = value.Replace("pacsdbname", dbName);
             value = value.Replace("pacsdbid", dbUser);
-            value = value.Replace("pacsdbpwd", dbPassword);
+            value = value.Replace("pacsdbpwd", SecurityElement.Escape(dbPassword));
 
             return value;
         }
@@ -889,7 +890,7 @@ namespace PacsInstallTool
             value = value.Replace("database", dbHost);
             value = value.Replace("pacsdbname", dbName);
             value = value.Replace("pacsdbid", dbUser);
-            value = value.Replace("pacsdbpwd", dbPassword);
+            value = value.Replace("pacsdbpwd", SecurityElement.Escape(dbPassword));
 
             return value;
         }
@@ -900,7 +901,7 @@ namespace PacsInstallTool
             value = value.Replace("database", dbHost);
             value = value.Replace("pacsdbname", dbName);
             value = value.Replace("pacsdbid", dbUser);
-            value = value.Replace("pacsdbpwd", dbPassword);
+            value = value.Replace("pacsdbpwd", SecurityElement.Escape(dbPassword));
 
             return value;
         }
@@ -955,11 +956,12 @@ namespace PacsInstallTool
                         string retJsonStr = _wsSM.RegisterSystem(HelperModels.GetInstance().SystemId.ToString(), username.Trim());
                         var jsObject = JsonConvert.DeserializeObject<resultWSModel>(retJsonStr);
                         // A success also enables Next before the run ends. The completion handler
-                        // enables it anyway.
+                        // enables it anyway. This runs on the worker thread, so the change is
+                        // handed to the thread that owns the button.
                         if (jsObject.code == 0)
                         {
                             //register success. allow next step
-                            btnNextStep.Enabled = true;
+                            btnNextStep.BeginInvoke(new MethodInvoker(() => btnNextStep.Enabled = true));
                             sProgressLog += "done\r\n";
                         }
                         else
@@ -967,38 +969,39 @@ namespace PacsInstallTool
                             if (jsObject.code == -1)
                             {
                                 sProgressLog += "SystemId không phải là ObjectId!\r\n";
-                                break;
+                                return false;
                             }
                             else if (jsObject.code == -2)
                             {
                                 sProgressLog += "SystemId không có trong hệ thống!\r\n";
-                                break;
+                                return false;
                             }
                             else if (jsObject.code == -3)
                             {
                                 sProgressLog += "Hệ thống không kết nối được!\r\n";
-                                break;
+                                return false;
                             }
                             else if (jsObject.code == -4)
                             {
                                 sProgressLog += "Tài khoản không tồn tại trong hệ thống!\r\n";
-                                break;
+                                return false;
                             }
                             else if (jsObject.code == 10)
                             {
                                 sProgressLog += "Không thể gọi hoặc có lỗi khi gọi đến máy chủ MSA Cloud\r\n";
-                                break;
+                                return false;
                             }
                             else if (jsObject.code == 11)
                             {
                                 sProgressLog += "Thêm tài khoản máy chủ MSA Cloud lỗi. Mã lỗi: 11.\r\n";
-                                break;
+                                return false;
                             }
                             else
                             {
-                                // Any non-zero code stops the loop, so the remaining users are not
-                                // registered. Codes other than those listed add no progress text.
-                                break;
+                                // Any non-zero code stops the registration, so the remaining users
+                                // are not registered. Codes other than those listed add no progress
+                                // text.
+                                return false;
                             }
                         }
                     }
@@ -1006,9 +1009,8 @@ namespace PacsInstallTool
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("Run RunWSRegisterUsers done");
 
-                // This returns true even when the loop stopped on an error code. Only an exception
-                // gives false, for example a null SystemId or an empty reply that deserializes to
-                // null.
+                // An error code returns false above, and so does an exception, for example a null
+                // SystemId or an empty reply that deserializes to null.
                 return true;
             }
             catch (Exception ex)
@@ -1058,8 +1060,8 @@ namespace PacsInstallTool
                 }
 
                 // create virtual folder
-                CreateVirtualDirectory(_helper.SiteName, "TempMedia", _helper.TempMediaFolder);
-                CreateVirtualDirectory(_helper.SiteName, "Media", _helper.MediaFolder);
+                if (!CreateVirtualDirectory(_helper.SiteName, "TempMedia", _helper.TempMediaFolder)) { return false; }
+                if (!CreateVirtualDirectory(_helper.SiteName, "Media", _helper.MediaFolder)) { return false; }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("Create website done");
 
@@ -1229,12 +1231,16 @@ namespace PacsInstallTool
             try
             {
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip Themes.zip..");
-                ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip");
-                ExtractToDirectory(zip, _helper.SiteCodeFolder, true);
+                using (ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip"))
+                {
+                    ExtractToDirectory(zip, _helper.SiteCodeFolder, true);
+                }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip Plugins.zip..");
-                zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Plugins.zip");
-                ExtractToDirectory(zip, _helper.SiteCodeFolder, true);
+                using (ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Plugins.zip"))
+                {
+                    ExtractToDirectory(zip, _helper.SiteCodeFolder, true);
+                }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("Copy serverConfig.json from serverConfig-clone.json..");
                 // File.Copy without overwrite throws IOException when the target already exists,
@@ -1313,8 +1319,9 @@ namespace PacsInstallTool
                     continue;
                 }
 
-                // ExtractToFile does not create parent folders. A file whose folder was neither
-                // listed as an earlier directory entry nor already present makes it throw.
+                // ExtractToFile does not create parent folders, and an archive need not list a
+                // file's folder as an entry of its own, so the folder is made here.
+                Directory.CreateDirectory(Path.GetDirectoryName(fileDestinationPath));
                 file.ExtractToFile(fileDestinationPath, true);
             }
         }
@@ -1416,9 +1423,11 @@ namespace PacsInstallTool
                 };
                 // With UseShellExecute and the runas verb, Windows may show an elevation prompt.
                 // Declining it makes Start throw, and this returns false. WaitForExit keeps the
-                // worker busy until sc finishes.
+                // worker busy until sc finishes; sc exits non-zero when it makes no service, for
+                // instance 1073 for a name that is taken.
                 proc.Start();
                 proc.WaitForExit();
+                if (proc.ExitCode != 0) { return false; }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("CreateAutoDiscardService DONE.");
             }
@@ -1535,6 +1544,7 @@ namespace PacsInstallTool
                 };
                 proc.Start();
                 proc.WaitForExit();
+                if (proc.ExitCode != 0) { return false; }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("CreateMDWorklistService DONE.");
             }
@@ -1636,6 +1646,7 @@ namespace PacsInstallTool
                 };
                 proc.Start();
                 proc.WaitForExit();
+                if (proc.ExitCode != 0) { return false; }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("CreateMDStorageService DONE.");
             }
@@ -1723,6 +1734,7 @@ namespace PacsInstallTool
                 };
                 proc.Start();
                 proc.WaitForExit();
+                if (proc.ExitCode != 0) { return false; }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("CreateCacheManagerService DONE.");
             }
@@ -1843,8 +1855,10 @@ namespace PacsInstallTool
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip Themes.zip to \\1-Webs\\PACS.Web\\..");
                 // The themes come from the RIS site folder, so Themes.zip must still be present
                 // there after UnzipFiles.
-                ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip");
-                ExtractToDirectory(zip, _helper.DownloadCodeFolder + "\\1-Webs\\PACS.Web\\", true);
+                using (ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip"))
+                {
+                    ExtractToDirectory(zip, _helper.DownloadCodeFolder + "\\1-Webs\\PACS.Web\\", true);
+                }
 
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip Themes.zip done");
             }
@@ -2175,8 +2189,10 @@ namespace PacsInstallTool
 
                 // Unzip Theme
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip Themes.zip to \\1-Webs\\MSALocal.Web\\..");
-                ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip");
-                ExtractToDirectory(zip, _helper.DownloadCodeFolder + "\\1-Webs\\MSALocal.Web\\", true);
+                using (ZipArchive zip = ZipFile.OpenRead(_helper.SiteCodeFolder + "\\Themes.zip"))
+                {
+                    ExtractToDirectory(zip, _helper.DownloadCodeFolder + "\\1-Webs\\MSALocal.Web\\", true);
+                }
                 log4net.LogManager.GetLogger(LOGTAG).Info("Unzip MSA Themes.zip done");
             }
             catch (Exception ex)

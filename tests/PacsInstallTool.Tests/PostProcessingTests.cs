@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Xml.Linq;
 using NUnit.Framework;
 using PacsInstallTool.Models;
@@ -92,6 +93,7 @@ namespace PacsInstallTool.Tests
         {
             string logFolder = Path.Combine(Path.GetDirectoryName(typeof(Post_Processing).Assembly.Location), "Log");
             int logsBefore = Directory.Exists(logFolder) ? Directory.GetFiles(logFolder).Length : 0;
+            helper.DbUserPass = "P&ss<1";
 
             string progress = RunInstall(new Post_Processing());
 
@@ -112,6 +114,8 @@ namespace PacsInstallTool.Tests
             Assert.AreEqual(helper.PublicKey, Setting(webConfig, "PublicKeyXML"));
             Assert.AreEqual("http://msa.alpha.example/Login.aspx", Setting(webConfig, "MSALoginPage"));
             Assert.AreEqual("<RSAKeyValue><Modulus>AQAB</Modulus></RSAKeyValue>", Setting(webConfig, "MSAPublicKeyXML"));
+            StringAssert.Contains("user id=user_pacs01;password=P&ss<1;", XDocument.Load(webConfig).Descendants("add")
+                .Single(a => (string)a.Attribute("name") == "pacsEntities").Attribute("connectionString").Value);
 
             XElement site = XDocument.Load(Path.Combine(folder, "applicationHost.xml")).Descendants("site").Single();
             Assert.AreEqual("ris01", (string)site.Attribute("name"));
@@ -215,9 +219,47 @@ namespace PacsInstallTool.Tests
             {
                 helper.MSAUrl = msa.Url;
                 Post_Processing page = new Post_Processing();
+                System.Windows.Forms.Button next = Wizard.Get<System.Windows.Forms.Button>(page, "btnNextStep");
+                object done = null;
+                Wizard.Outcome outcome = null;
+                Exception failure = null;
 
-                Assert.IsTrue((bool)Wizard.Call(page, "RunWSRegisterUsers"));
+                // Step 4 is shown on this thread; its run stops at 1.5 here, so 1.6 is run as
+                // DoWork runs it: on a thread of its own while Next is off. A control changed
+                // from there is a cross-thread call, which this setting makes throw.
+                page.Show();
+                while (!next.Enabled)
+                    System.Windows.Forms.Application.DoEvents();
+                next.Enabled = false;
+                System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    Thread worker = new Thread(() =>
+                    {
+                        try
+                        {
+                            outcome = Wizard.Run(() => done = Wizard.Call(page, "RunWSRegisterUsers"));
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = ex;
+                        }
+                    });
+                    worker.Start();
+                    while (!worker.Join(10))
+                        System.Windows.Forms.Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                finally
+                {
+                    System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+                    page.Close();
+                }
 
+                Assert.IsNull(failure);
+                CollectionAssert.IsEmpty(outcome.Messages);
+                Assert.IsTrue((bool)done);
+                Assert.IsTrue(next.Enabled);
                 Assert.AreEqual(7, msa.Requests.Count);
                 StringAssert.StartsWith("/WS/AccountService.asmx\n", msa.Requests[0]);
                 StringAssert.Contains("<systemId>" + helper.SystemId + "</systemId><username>testuser01</username>", msa.Requests[0]);
@@ -233,7 +275,7 @@ namespace PacsInstallTool.Tests
                 helper.MSAUrl = msa.Url;
                 Post_Processing page = new Post_Processing();
 
-                Assert.IsTrue((bool)Wizard.Call(page, "RunWSRegisterUsers"));
+                Assert.IsFalse((bool)Wizard.Call(page, "RunWSRegisterUsers"));
 
                 Assert.AreEqual(1, msa.Requests.Count);
                 Assert.AreEqual("username: testuser01 ... SystemId không có trong hệ thống!\r\n", Wizard.Get<string>(page, "sProgressLog"));
