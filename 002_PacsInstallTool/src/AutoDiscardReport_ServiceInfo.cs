@@ -58,13 +58,16 @@ namespace PacsInstallTool
                 txtServiceName.Focus();
                 return;
             }
-            if (txtReportingTime.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int reportingTime;
+            if (!Int32.TryParse(txtReportingTime.Text.Trim(), out reportingTime))
             {
                 MessageBox.Show("Hãy nhập AutoDiscardReportingTime!");
                 txtReportingTime.Focus();
                 return;
             }
-            if (txtApprovingTime.Text.Trim().Equals(""))
+            int approvingTime;
+            if (!Int32.TryParse(txtApprovingTime.Text.Trim(), out approvingTime))
             {
                 MessageBox.Show("Hãy nhập AutoDiscardApprovingTime!");
                 txtApprovingTime.Focus();
@@ -76,7 +79,8 @@ namespace PacsInstallTool
                 txtSocketIP.Focus();
                 return;
             }
-            if (txtSocketPort.Text.Trim().Equals(""))
+            int socketPort;
+            if (!Int32.TryParse(txtSocketPort.Text.Trim(), out socketPort))
             {
                 MessageBox.Show("Hãy nhập socket port!");
                 txtSocketPort.Focus();
@@ -85,10 +89,10 @@ namespace PacsInstallTool
 
             HelperModels helperModels = HelperModels.GetInstance();
             helperModels.AutoDiscardServiceName = txtServiceName.Text.Trim();
-            helperModels.AutoDiscardReportingTime = Int32.Parse(txtReportingTime.Text.Trim());
-            helperModels.AutoDiscardApprovingTime = Int32.Parse(txtApprovingTime.Text.Trim());
+            helperModels.AutoDiscardReportingTime = reportingTime;
+            helperModels.AutoDiscardApprovingTime = approvingTime;
             helperModels.AutoDiscardSocketIP = txtSocketIP.Text.Trim();
-            helperModels.AutoDiscardSocketPort = Int32.Parse(txtSocketPort.Text.Trim());
+            helperModels.AutoDiscardSocketPort = socketPort;
 
             FormUtilities.OpenNextModule("AutoDiscardReport", "service", this);
         }

@@ -50,7 +50,9 @@ namespace PacsInstallTool
                 txtServiceName.Focus();
                 return;
             }
-            if (txtProcessHour.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int processHour;
+            if (!Int32.TryParse(txtProcessHour.Text.Trim(), out processHour))
             {
                 MessageBox.Show("Hãy nhập process hour!");
                 txtProcessHour.Focus();
@@ -65,7 +67,7 @@ namespace PacsInstallTool
 
             HelperModels helperModels = HelperModels.GetInstance();
             helperModels.CacheManager_ServiceName = txtServiceName.Text.Trim();
-            helperModels.CacheManager_ProcessHour = Int32.Parse(txtProcessHour.Text.Trim());
+            helperModels.CacheManager_ProcessHour = processHour;
             helperModels.CacheManager_DicomLibsPath = txtDicomLibsPath.Text.Trim();
 
             FormUtilities.OpenNextModule("CacheManager", "service", this);

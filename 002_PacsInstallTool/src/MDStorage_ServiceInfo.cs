@@ -56,7 +56,9 @@ namespace PacsInstallTool
                 txtMyAETitle.Focus();
                 return;
             }
-            if (txtMyPort.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int myPort;
+            if (!Int32.TryParse(txtMyPort.Text.Trim(), out myPort))
             {
                 MessageBox.Show("Hãy nhập port!");
                 txtMyPort.Focus();
@@ -66,7 +68,7 @@ namespace PacsInstallTool
             HelperModels helperModels = HelperModels.GetInstance();
             helperModels.MDStorage_ServiceName = txtServiceName.Text.Trim();
             helperModels.MDStorage_MyAETitle = txtMyAETitle.Text.Trim();
-            helperModels.MDStorage_MyPort = Int32.Parse(txtMyPort.Text.Trim());
+            helperModels.MDStorage_MyPort = myPort;
 
             FormUtilities.OpenNextModule("MDStorage", "service", this);
         }

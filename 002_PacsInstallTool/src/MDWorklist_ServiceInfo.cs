@@ -63,13 +63,16 @@ namespace PacsInstallTool
                 txtMyAETitle.Focus();
                 return;
             }
-            if (txtMyPort.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int myPort;
+            if (!Int32.TryParse(txtMyPort.Text.Trim(), out myPort))
             {
                 MessageBox.Show("Hãy nhập port!");
                 txtMyPort.Focus();
                 return;
             }
-            if (txtMaxDicomStringLength.Text.Trim().Equals(""))
+            int maxDicomStringLength;
+            if (!Int32.TryParse(txtMaxDicomStringLength.Text.Trim(), out maxDicomStringLength))
             {
                 MessageBox.Show("Hãy nhập max Dicom string length!");
                 txtMaxDicomStringLength.Focus();
@@ -79,8 +82,8 @@ namespace PacsInstallTool
             HelperModels helperModels = HelperModels.GetInstance();
             helperModels.MDWorklist_ServiceName = txtServiceName.Text.Trim();
             helperModels.MDWorklist_MyAETitle = txtMyAETitle.Text.Trim();
-            helperModels.MDWorklist_MyPort = Int32.Parse(txtMyPort.Text.Trim());
-            helperModels.MDWorklist_MaxDicomStringLength = Int32.Parse(txtMaxDicomStringLength.Text.Trim());
+            helperModels.MDWorklist_MyPort = myPort;
+            helperModels.MDWorklist_MaxDicomStringLength = maxDicomStringLength;
             helperModels.MDWorklist_UseAccNo4PatientId = chkUseAccNo4PatientId.Checked;
 
             FormUtilities.OpenNextModule("MDWorklist", "service", this);

@@ -106,6 +106,10 @@ namespace PacsInstallTool
             {
                 this.txtDbPort.Text = helperModels.MSAWeb_DbServerPort.ToString();
             }
+            if (helperModels.MSAWeb_DbName != null)
+            {
+                this.txtDbName.Text = helperModels.MSAWeb_DbName;
+            }
             if (helperModels.MSAWeb_DbServerLogin != null)
             {
                 this.txtDbUser.Text = helperModels.MSAWeb_DbServerLogin;
@@ -125,8 +129,8 @@ namespace PacsInstallTool
                 this.txtHostName.Text = helperModels.MSAWeb_BindingIP;
                 if (helperModels.MSAWeb_BindingIP.Equals(helperModels.BindingIP))
                 {
-                    this.chkSameRISIP.Checked = false;
-                    this.txtHostName.Enabled = true;
+                    this.chkSameRISIP.Checked = true;
+                    this.txtHostName.Enabled = false;
                 }
             }
             else
@@ -155,9 +159,10 @@ namespace PacsInstallTool
         }
 
         /// <summary>
-        /// Each check stops at the first empty field, shows a message, focuses that field and
-        /// returns. Nothing is written to HelperModels until every check has passed. Trimming makes
-        /// a field of only spaces count as empty.
+        /// Each check stops at the first empty field, shows a message (for a confirmation that
+        /// differs, the red hint), focuses that field and returns. Nothing is written to
+        /// HelperModels until every check has passed. Trimming makes a field of only spaces count
+        /// as empty.
         /// </summary>
         private void btnNextStep_Click(object sender, EventArgs e)
         {
@@ -186,13 +191,21 @@ namespace PacsInstallTool
                 this.txtHostName.Focus();
                 return;
             }
+            if (this.txtBindingPort.Text.Trim().Equals(""))
+            {
+                MessageBox.Show("Hãy nhập port!");
+                this.txtBindingPort.Focus();
+                return;
+            }
             if (this.txtDbSeverIP.Text.Trim().Equals(""))
             {
                 MessageBox.Show("Hãy nhập DB server IP!");
                 this.txtDbSeverIP.Focus();
                 return;
             }
-            if (this.txtDbPort.Text.Trim().Equals(""))
+            // A port that is not a number is refused like an empty one.
+            int dbPort;
+            if (!Int32.TryParse(this.txtDbPort.Text.Trim(), out dbPort))
             {
                 MessageBox.Show("Hãy nhập DB server port!");
                 this.txtDbPort.Focus();
@@ -216,6 +229,13 @@ namespace PacsInstallTool
                 this.txtDbPassUser.Focus();
                 return;
             }
+            // The red hint beside the confirmation box shows when the two passwords differ.
+            if (!this.txtDbConfirmPassUser.Text.Trim().Equals(this.txtDbPassUser.Text.Trim()))
+            {
+                this.lblCheckConfirmPasswordUserDB.Visible = true;
+                this.txtDbConfirmPassUser.Focus();
+                return;
+            }
             
 
             // Every field except the protocol is stored trimmed. The protocol comes from the fixed
@@ -226,7 +246,7 @@ namespace PacsInstallTool
             helperModels.MSAWeb_BindingIP = this.txtHostName.Text.Trim();
             helperModels.MSAWeb_BindingPort = this.txtBindingPort.Text.Trim();
             helperModels.MSAWeb_DbServerName = this.txtDbSeverIP.Text.Trim();
-            helperModels.MSAWeb_DbServerPort = Int32.Parse(this.txtDbPort.Text.Trim());
+            helperModels.MSAWeb_DbServerPort = dbPort;
             helperModels.MSAWeb_DbName = this.txtDbName.Text.Trim();
             helperModels.MSAWeb_DbServerLogin = this.txtDbUser.Text.Trim();
             helperModels.MSAWeb_DbServerPassword = this.txtDbPassUser.Text.Trim();

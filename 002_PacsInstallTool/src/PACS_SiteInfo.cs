@@ -123,7 +123,9 @@ namespace PacsInstallTool
                 txtDbSeverIP.Focus();
                 return;
             }
-            if (txtDbPort.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int dbPort;
+            if (!Int32.TryParse(txtDbPort.Text.Trim(), out dbPort))
             {
                 MessageBox.Show("Hãy nhập DB server port!");
                 txtDbPort.Focus();
@@ -147,6 +149,12 @@ namespace PacsInstallTool
                 txtDbPassUser.Focus();
                 return;
             }
+            if (!txtDbConfirmPassUser.Text.Trim().Equals(txtDbPassUser.Text.Trim()))
+            {
+                MessageBox.Show("Hãy kiểm tra lại confirm password!");
+                txtDbConfirmPassUser.Focus();
+                return;
+            }
             if (txtDicomLibsPath.Text.Trim().Equals(""))
             {
                 MessageBox.Show("Hãy nhập Dicom libs path!");
@@ -160,7 +168,7 @@ namespace PacsInstallTool
             helperModels.PACSWeb_BindingIP = txtHostName.Text.Trim();
             helperModels.PACSWeb_BindingPort = txtBindingPort.Text.Trim();
             helperModels.PACSWeb_DbServerName = txtDbSeverIP.Text.Trim();
-            helperModels.PACSWeb_DbServerPort = Int32.Parse(txtDbPort.Text.Trim());
+            helperModels.PACSWeb_DbServerPort = dbPort;
             helperModels.PACSWeb_DbName = txtDbName.Text.Trim();
             helperModels.PACSWeb_DbServerLogin = txtDbUser.Text.Trim();
             helperModels.PACSWeb_DbServerPassword = txtDbPassUser.Text.Trim();

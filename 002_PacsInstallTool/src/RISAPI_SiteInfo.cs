@@ -56,9 +56,9 @@ namespace PacsInstallTool
             // Set default value from configuration file
             HelperModels opts = HelperModels.GetInstance();
 
-            if (opts.RISAPI_BindingIP != null)
+            if (opts.RISAPI_SiteName != null)
             {
-                txtHostName.Text = opts.RISAPI_BindingIP;
+                txtSiteName.Text = opts.RISAPI_SiteName;
             }
 
             if(opts.RISAPI_BindingIP != null)
@@ -127,6 +127,13 @@ namespace PacsInstallTool
             {
                 MessageBox.Show("Hãy nhập host name!");
                 this.txtHostName.Focus();
+                return;
+            }
+
+            if (txtBindingPort.Text.Trim().Equals(""))
+            {
+                MessageBox.Show("Hãy nhập port!");
+                this.txtBindingPort.Focus();
                 return;
             }
 

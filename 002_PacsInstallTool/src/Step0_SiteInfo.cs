@@ -116,6 +116,11 @@ namespace PacsInstallTool
         private void txtDomain_Leave(object sender, EventArgs e)
         {
             HelperModels modelCurrent = HelperModels.GetInstance();
+            // An empty domain stays empty, so Next still asks for it.
+            if (txtDomain.Text.Trim().Equals(""))
+            {
+                return;
+            }
             if (txtDomain.Text.Contains("alpha.example"))
             {
                 txtMSADomain.Text = "alpha.example";

@@ -60,7 +60,9 @@ namespace PacsInstallTool
                 txtAuthPassword.Focus();
                 return;
             }
-            if (txtLicenseFailedlMaximum.Text.Trim().Equals(""))
+            // A value that is not a number is refused like an empty one.
+            int licenseFailedlMaximum;
+            if (!Int32.TryParse(txtLicenseFailedlMaximum.Text.Trim(), out licenseFailedlMaximum))
             {
                 MessageBox.Show("Hãy nhập License failed maximum!");
                 txtLicenseFailedlMaximum.Focus();
@@ -73,7 +75,7 @@ namespace PacsInstallTool
             helper.ServiceBasicAuthentication = chkServiceBasicAuthentication.Checked;
             helper.SendUploadFile2PACS = chkSendUploadFile2PACS.Checked;
             helper.UseFilterFolder = chkUseFilterFolder.Checked;
-            helper.LicenseFailedlMaximum = Int32.Parse(txtLicenseFailedlMaximum.Text.Trim());
+            helper.LicenseFailedlMaximum = licenseFailedlMaximum;
 
             StepN_OtherSetting formOtherSetting = new StepN_OtherSetting();
             this.Hide();

@@ -203,63 +203,63 @@ namespace PacsInstallTool
         /// </summary>
         private void btnNextStep_Click(object sender, EventArgs e)
         {
-            if (txtDicomFolder.Text == "")
+            if (txtDicomFolder.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập Dicom folder!");
                 txtDicomFolder.Focus();
                 return;
             }
 
-            if (txtMediaFolder.Text == "")
+            if (txtMediaFolder.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập media folder!");
                 txtMediaFolder.Focus();
                 return;
             }
 
-            if (txtTempMedia.Text == "")
+            if (txtTempMedia.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập temp media folder!");
                 txtTempMedia.Focus();
                 return;
             }
 
-            if (txtLog4net.Text == "")
+            if (txtLog4net.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập log4net folder!");
                 txtLog4net.Focus();
                 return;
             }
 
-            if (txtFolder3DPath.Text == "")
+            if (txtFolder3DPath.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập 3D path folder!");
                 txtFolder3DPath.Focus();
                 return;
             }
 
-            if (txtFolderUpgradeLogs.Text == "")
+            if (txtFolderUpgradeLogs.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập upgrade log folder!");
                 txtFolderUpgradeLogs.Focus();
                 return;
             }
 
-            if (txtInitialDicomPath.Text == "")
+            if (txtInitialDicomPath.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập InitialDicomPath folder!");
                 txtInitialDicomPath.Focus();
                 return;
             }
 
-            if (txt3DFiles.Text == "")
+            if (txt3DFiles.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập tool 3D file!");
                 txt3DFiles.Focus();
                 return;
             }
 
-            if (txtPdfAppPath.Text == "")
+            if (txtPdfAppPath.Text.Trim() == "")
             {
                 MessageBox.Show("Hãy nhập tool PdfAppPath!");
                 txtPdfAppPath.Focus();
@@ -267,8 +267,8 @@ namespace PacsInstallTool
             }
 
             // Values are stored before any folder or file check, so they stay in HelperModels even
-            // when a tool-file check below returns early. The empty checks above test the raw
-            // text, while the stored values are trimmed.
+            // when a tool-file check below returns early. The empty checks above test the
+            // trimmed text, as stored here.
             HelperModels helper = HelperModels.GetInstance();
             helper.DicomFolder = txtDicomFolder.Text.Trim();
             helper.MediaFolder = txtMediaFolder.Text.Trim();

@@ -110,6 +110,7 @@ namespace PacsInstallTool.Tests
             Wizard.Type(pacs, "txtDbName", "pacsmongo");
             Wizard.Type(pacs, "txtDbUser", "mongouser");
             Wizard.Type(pacs, "txtDbPassUser", "mongopass");
+            Wizard.Type(pacs, "txtDbConfirmPassUser", "mongopass");
             Wizard.Type(pacs, "txtDicomLibsPath", "/srv/dicomlibs");
             Assert.IsInstanceOf<RISAPI_SiteInfo>(NextPage(pacs));
             Assert.AreEqual("ris01.alpha.example", helper.PACSWeb_BindingIP);
@@ -129,6 +130,7 @@ namespace PacsInstallTool.Tests
             Wizard.Type(msa, "txtDbName", "msamongo");
             Wizard.Type(msa, "txtDbUser", "msauser");
             Wizard.Type(msa, "txtDbPassUser", "msapass");
+            Wizard.Type(msa, "txtDbConfirmPassUser", "msapass");
             Assert.IsInstanceOf<AutoDiscardReport_ServiceInfo>(NextPage(msa));
             Assert.AreEqual("10.1.2.3", helper.MSAWeb_LocalIP);
         }
@@ -184,6 +186,15 @@ namespace PacsInstallTool.Tests
 
             helper.InstallMDStorage = true;
             Assert.AreEqual("Hãy nhập tên service!", Message(new MDStorage_ServiceInfo()));
+
+            // A port mistyped with a letter is asked for again, not parsed.
+            helper.InstallMSA = true;
+            MSA_SiteInfo msaSite = new MSA_SiteInfo();
+            foreach (string box in new[] { "txtSiteName", "txtLocalIP", "txtLoginFailedCount", "txtHostName", "txtDbSeverIP", "txtDbName", "txtDbUser", "txtDbPassUser", "txtDbConfirmPassUser" })
+                Wizard.Type(msaSite, box, "5");
+            Wizard.Type(msaSite, "txtDbPort", "27O17");
+            Assert.AreEqual("Hãy nhập DB server port!", Message(msaSite));
+            Assert.AreEqual(0, helper.MSAWeb_DbServerPort);
 
             Step2_MSAInfo msa = new Step2_MSAInfo();
             Wizard.Type(msa, "txtMSAUrl", "msa.alpha.example");
