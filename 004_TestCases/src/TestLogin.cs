@@ -38,13 +38,13 @@ namespace TestCases
             Console.WriteLine("Done login!");
         }
         /// <summary>
-        /// NUnit runs this after every test, including failed ones, so the browser closes either
-        /// way.
+        /// NUnit runs this after every test, including failed ones, so the browser and the driver
+        /// process end either way.
         /// </summary>
         [TearDown]
         public void CloseBrowser()
         {
-            m_driver.Close();
+            m_driver.Quit();
         }
     }
 }
