@@ -8,7 +8,7 @@ using PacsInstallTool.Models;
 namespace PacsInstallTool
 {
     /// <summary>
-    /// Wizard step 7: the automation test of the RIS login page (004_TestCases, TestLogin) is run
+    /// Wizard step 7: the automation test of the RIS login page (TestCases, TestLogin) is run
     /// against the installed site before the wizard finishes.
     /// </summary>
     public class Post_Testing : Form
