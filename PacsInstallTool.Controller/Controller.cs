@@ -23,15 +23,13 @@ namespace PacsInstallTool.Controller
             string pemPubKey = Utilities.Utilities.ConvertPublicKey(rsa.ExportParameters(false));
 
             // PublicKeyXML and PublicKeyXMLEncoded receive the identical string.
-            RSACryptor RSACryptor = new RSACryptor
+            return new RSACryptor
                                         {
                                             PublicKeyXML = pubKeyEncoded,
                                             PrivateKeyXMLEncoded = privKeyEncoded,
                                             PublicKeyXMLEncoded = pubKeyEncoded,
                                             PublicKeyPEMEncoded = pemPubKey
                                         };
-
-            return RSACryptor;
         }
     }
 }

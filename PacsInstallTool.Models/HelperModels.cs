@@ -325,9 +325,7 @@ namespace PacsInstallTool.Models
             // must be doubled, or String.Format throws FormatException.
             helpContent = String.Format(HelperInfo, AdditionContent);
 
-            string cStep = currentStep;
-
-            int pos1 = helpContent.IndexOf(cStep);
+            int pos1 = helpContent.IndexOf(currentStep);
 
             // Only the first occurrence of currentStep is wrapped. Text that also appears earlier
             // in the page highlights the earlier line.

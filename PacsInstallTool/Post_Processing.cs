@@ -166,7 +166,6 @@ namespace PacsInstallTool
 
                     sProgressLog += "Create user login for DB PACS..\r\n";
 
-                    string sUsername = "user_" + _helper.DbNamePacs;
                     string sqlScriptPath = codePath + "Scripts4Tool\\Local_UserSecurity.sql";
                     string sql3 = File.ReadAllText(sqlScriptPath);
                     // Without Log4net, the Log4net placeholders in the script are left as they
@@ -402,7 +401,7 @@ namespace PacsInstallTool
                         {
                             if (_helper.MSAUrl != null)
                             {
-                                setNodes[i].Attributes["value"].Value = "http://" + @_helper.MSAUrl + "/Login.aspx";
+                                setNodes[i].Attributes["value"].Value = "http://" + _helper.MSAUrl + "/Login.aspx";
                             }
                         }
                         else if (key == "MSACloudUrl")
@@ -720,7 +719,7 @@ namespace PacsInstallTool
                             {
                                 // FirstChild is the setting's value element, and InnerText
                                 // replaces its contents.
-                                appSettingNodes[i].FirstChild.InnerText = "http://" + @_helper.MSAUrl + "/ws/AccountService.asmx";
+                                appSettingNodes[i].FirstChild.InnerText = "http://" + _helper.MSAUrl + "/ws/AccountService.asmx";
                             }
                         }
                         else if (key == "PACS_Controller_MSAService_LicenseService")
@@ -1031,7 +1030,7 @@ namespace PacsInstallTool
             {
                 HelperModels _helper = HelperModels.GetInstance();
 
-                if (!IsWebsiteExists(@_helper.SiteName))
+                if (!IsWebsiteExists(_helper.SiteName))
                 {
                     ServerManager serverManager = new ServerManager();
                     // IIS binding information is "address:port:host". Here the address is "*" (all

@@ -15,8 +15,6 @@ namespace PacsInstallTool
     {
         private static string LOGTAG = "Post_Testing";
 
-        private string sResult = "";
-
         private IContainer components = null;
         private WebBrowser htmlLblSteps;
         private Button btnBackStep;

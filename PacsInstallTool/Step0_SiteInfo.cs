@@ -158,7 +158,7 @@ namespace PacsInstallTool
         private void comboBoxBindingProtocol_SelectedIndexChanged(object sender, EventArgs e)
         {
             HelperModels.GetInstance().BindingProtocol = comboBoxBindingProtocol.Text;
-            if (comboBoxBindingProtocol.Text.ToString() == "https")
+            if (comboBoxBindingProtocol.Text == "https")
                 txtPort.Text = "443";
             else
                 txtPort.Text = "80";
@@ -170,7 +170,7 @@ namespace PacsInstallTool
         /// </summary>
         private void comboBoxBindingProtocol_Leave(object sender, EventArgs e)
         {
-            if (comboBoxBindingProtocol.Text.ToString() == "https")
+            if (comboBoxBindingProtocol.Text == "https")
                 txtPort.Text = "443";
             else
                 txtPort.Text = "80";
