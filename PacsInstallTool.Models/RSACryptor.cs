@@ -11,7 +11,7 @@ namespace PacsInstallTool.Models
         /// </summary>
         private string _PrivateKeyXML_Encoded = "";
         private string _PublicKeyXML_Encoded = "";
-        private string _PublicKeyPEMXML_Encoded = "";
+        private string _PublicKeyPEM_Encoded = "";
 
         public String PrivateKeyXML { get; set; }
         public String PublicKeyXML { get; set; }
@@ -25,7 +25,7 @@ namespace PacsInstallTool.Models
                 // null, "" or spaces brings back the value computed from PrivateKeyXML.
                 if (String.IsNullOrWhiteSpace(_PrivateKeyXML_Encoded))
                 {
-                    return EncodePublicKey(this.PrivateKeyXML);
+                    return XmlEncode(this.PrivateKeyXML);
                 }
                 else
                 {
@@ -44,7 +44,7 @@ namespace PacsInstallTool.Models
             {
                 if (String.IsNullOrWhiteSpace(_PublicKeyXML_Encoded))
                 {
-                    return EncodePublicKey(this.PublicKeyXML);
+                    return XmlEncode(this.PublicKeyXML);
                 }
                 else
                 {
@@ -61,18 +61,18 @@ namespace PacsInstallTool.Models
         {
             get
             {
-                if (String.IsNullOrWhiteSpace(_PublicKeyPEMXML_Encoded))
+                if (String.IsNullOrWhiteSpace(_PublicKeyPEM_Encoded))
                 {
-                    return EncodePublicKey(this.PublicKeyPEM);
+                    return XmlEncode(this.PublicKeyPEM);
                 }
                 else
                 {
-                    return _PublicKeyPEMXML_Encoded;
+                    return _PublicKeyPEM_Encoded;
                 }
             }
             set
             {
-                _PublicKeyPEMXML_Encoded = value;
+                _PublicKeyPEM_Encoded = value;
             }
         }
 
@@ -81,7 +81,7 @@ namespace PacsInstallTool.Models
         /// "&amp;" becomes "&amp;amp;" and "&lt;" becomes "&amp;lt;". A new document is built on
         /// every call.
         /// </summary>
-        private String EncodePublicKey(string unescaped)
+        private String XmlEncode(string unescaped)
         {
             var doc = new System.Xml.XmlDocument();
             var root = doc.CreateElement("root");

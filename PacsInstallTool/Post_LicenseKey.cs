@@ -50,16 +50,16 @@ namespace PacsInstallTool
             url = HelperModels.GetInstance().SiteDomain;
             Stream objStream = WebRequest.Create(url + "/LicenseKey.aspx").GetResponse().GetResponseStream();
 
-            string x = string.Empty;
+            string pageHtml = string.Empty;
 
             using (StreamReader reader = new StreamReader(objStream))
             {
-                x = reader.ReadToEnd();
+                pageHtml = reader.ReadToEnd();
                 reader.Close();
             }
 
             HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
-            htmlDocument.LoadHtml(x);
+            htmlDocument.LoadHtml(pageHtml);
 
 
             // The page must contain an element with id "lblKey". Its inner text, markup stripped,

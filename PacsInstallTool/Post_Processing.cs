@@ -1080,17 +1080,17 @@ namespace PacsInstallTool
         public bool IsWebsiteExists(string strWebsitename)
         {
             ServerManager serverManager = new ServerManager();
-            bool flag_begin = false;
+            bool exists = false;
             foreach (Site site in serverManager.Sites)
             {
                 if (site.Name.Equals(strWebsitename))
                 {
-                    flag_begin = true;
+                    exists = true;
                     break;
                 }
-                else flag_begin = false;
+                else exists = false;
             }
-            return flag_begin;
+            return exists;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace PacsInstallTool
 
 
 
-        private void Post_Testing_Shown(object sender, EventArgs e)
+        private void Post_RisPostInstall_Shown(object sender, EventArgs e)
         {
         }
 
@@ -163,7 +163,7 @@ namespace PacsInstallTool
             this.Controls.Add(this.label3);
             this.Name = "Post_RisPostInstall";
             this.Text = "RIS Install Tool - RIS PostInstall.aspx";
-            this.Shown += new EventHandler(this.Post_Testing_Shown);
+            this.Shown += new EventHandler(this.Post_RisPostInstall_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

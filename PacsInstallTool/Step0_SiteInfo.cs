@@ -148,8 +148,8 @@ namespace PacsInstallTool
                 comboBoxBindingProtocol.Text = "http";
                 txtPort.Text = "80";
             }
-            int firstTest = txtDomain.Text.IndexOf("//", 0);
-            txtHostName.Text = txtDomain.Text.Substring(firstTest + 2);
+            int doubleSlashIdx = txtDomain.Text.IndexOf("//", 0);
+            txtHostName.Text = txtDomain.Text.Substring(doubleSlashIdx + 2);
             // The host name is written to the shared settings at once, while the other fields are
             // stored only by Next Step.
             modelCurrent.BindingIP = txtHostName.Text;

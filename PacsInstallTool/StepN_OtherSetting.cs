@@ -44,8 +44,8 @@ namespace PacsInstallTool
             if (helper.ToolPdfAppPath != null)
                 txtPdfAppPath.Text = helper.ToolPdfAppPath;
 
-            ILog logrd = LogManager.GetLogger(LOGTAG);
-            logrd.Info("Step 3.5: OtherSetting");
+            ILog log = LogManager.GetLogger(LOGTAG);
+            log.Info("Step 3.5: OtherSetting");
             // The step summary comes back as HTML and is shown in the WebBrowser control.
             string content = HelperModels.GetInstance().GetCurrentStepInfo("Other settings");
             htmlLblSteps.DocumentText = content;
